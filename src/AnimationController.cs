@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AnimationController : MonoBehaviour {
+
+	private bool particles = false;
+	public bool ShowParticles = true;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Animator anim = GetComponent( "Animator" ) as Animator;
+		AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo( 0 );
+
+		// The particles field makes this spawn stars only once, the first time the stop state is
+		// seen.
+		if(info.nameHash == Animator.StringToHash("Base Layer.stop") && !particles && ShowParticles) {
+			GameEngine GE = GameObject.Find("GameEngine").GetComponent<GameEngine>();
+			GameObject particles = (GameObject)Instantiate(GE.starsParticles);
+			particles.transform.SetParent(transform.FindChild("ImageWin").transform);
+			this.particles = true;
+		}
+	}
+}
