@@ -79,7 +79,7 @@ public class LevelManager : MonoBehaviour{
 		}
 		//80
 		if (total >= 80) {
-			GameObject.Find ("NextWorld1").GetComponent<Button> ().interactable = true;
+			GameObject.Find ("NextWorld4").GetComponent<Button> ().interactable = true;
 			GameObject.Find ("GameEngine").GetComponent<GameEngine> ().Arrows [3].SetActive (true);
 		
 		}
@@ -102,7 +102,7 @@ public class LevelManager : MonoBehaviour{
 
 
 	public void nextWorld(int from){
-
+		base.GetComponent<Animator>().SetInteger("world", from + 1);
 	}
 
 

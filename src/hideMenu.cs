@@ -11,6 +11,6 @@ public class hideMenu : MonoBehaviour, IPointerDownHandler {
 		test = GameObject.Find ("Logo").GetComponent<GUIController> ();
 	}
 	public void OnPointerDown (PointerEventData data) {
-
+		test.HideWindow ();
 	}
 }
