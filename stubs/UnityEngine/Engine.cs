@@ -61,14 +61,26 @@ namespace UnityEngine
             return go;
         }
 
-        // An object that becomes active wakes and its animators go back to their entry state.
+        // An animator goes back to its entry state when its object is activated or deactivated.
+        internal static void Rewind(GameObject go)
+        {
+            foreach (Animator a in go.components.OfType<Animator>()) a.state = null;
+            foreach (Transform c in go.transform.children) Rewind(c.gameObject);
+        }
+
+        // An object that becomes active wakes.
         internal static void Activated(GameObject go)
         {
+            Rewind(go);
+            Wake(go);
+        }
+
+        static void Wake(GameObject go)
+        {
             if (!go.activeInHierarchy) return;
-            foreach (Animator a in go.components.OfType<Animator>()) a.state = null;
             if (!building && go.inScene)
                 foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList()) Awake(m);
-            foreach (Transform c in go.transform.children.ToList()) Activated(c.gameObject);
+            foreach (Transform c in go.transform.children.ToList()) Wake(c.gameObject);
         }
 
         internal static void Awake(MonoBehaviour m)

@@ -82,6 +82,7 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             active = value;
             if (!was && activeInHierarchy) Engine.Activated(this);
+            if (was && !activeInHierarchy) Engine.Rewind(this);
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
