@@ -52,6 +52,8 @@ public class StoryModeTests
         moved = scroll.horizontalNormalizedPosition;
         s.Run("axis Horizontal 1", "wait 0.1", "axis Horizontal 0");
         Assert.True(scroll.horizontalNormalizedPosition > moved);
+        s.Run("click BackButton");
+        Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     [Fact]

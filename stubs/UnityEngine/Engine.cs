@@ -142,8 +142,8 @@ namespace UnityEngine
             frames++;
             Time.time = (float)(frames * (double)Time.deltaTime);
             List<MonoBehaviour> live = Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour m in live.Where(Runs).ToList())
-                if (!m.started) { m.started = true; Call(m, "Start"); }
+            foreach (MonoBehaviour m in live)
+                if (!m.started && Runs(m)) { m.started = true; Call(m, "Start"); }
             foreach (MonoBehaviour m in live.Where(m => m.started).ToList())
                 if (Runs(m)) Call(m, "FixedUpdate");
             foreach (MonoBehaviour m in live.Where(m => m.started).ToList())

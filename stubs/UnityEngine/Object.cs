@@ -30,12 +30,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)(Object)Engine.Instantiate(original as GameObject ?? ((Component)(Object)original).gameObject);
+            return (T)(Object)Engine.Instantiate(original as GameObject);
         }
 
         public static void DontDestroyOnLoad(Object o)
         {
-            GameObject go = o as GameObject ?? ((Component)o).gameObject;
+            GameObject go = (GameObject)o;
             while (go.transform.parent != null) go = go.transform.parent.gameObject;
             go.keep = true;
         }
@@ -122,7 +122,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -172,10 +171,8 @@ namespace UnityEngine
         public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform FindChild(string n) => children.FirstOrDefault(c => c.name == n);
-        public Transform Find(string n) => FindChild(n);
 
         internal override Component CloneFor(GameObject go)
         {
