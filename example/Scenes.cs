@@ -50,14 +50,14 @@ public static class Scenes
         return t;
     }
 
-    static void Camera()
+    static void MainCamera()
     {
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
     }
 
     static void MainMenu()
     {
-        Camera();
+        MainCamera();
         GameObject music = new GameObject("GameMusic");
         music.AddComponent<AudioSource>().clip = new AudioClip("MenuMusic");
         MusicControl control = music.AddComponent<MusicControl>();
@@ -132,7 +132,7 @@ public static class Scenes
         return Engine.Prefab(p);
     }).ToArray();
 
-    static GameEngine Engine0(GameEngine.GameMode mode)
+    static GameEngine CreateGameEngine(GameEngine.GameMode mode)
     {
         GameEngine ge = new GameObject("GameEngine").AddComponent<GameEngine>();
         ge.mode = mode;
@@ -142,9 +142,9 @@ public static class Scenes
 
     static void Game(GameEngine.GameMode mode, float gametime)
     {
-        Camera();
+        MainCamera();
         GameObject canvas = Ui("Canvas", null, true, typeof(GraphicRaycaster));
-        GameEngine ge = Engine0(mode);
+        GameEngine ge = CreateGameEngine(mode);
         ge.Gametime = gametime;
         ge.findParticles = Engine.Prefab(new GameObject("FindParticles"));
         ge.starsParticles = Engine.Prefab(new GameObject("StarsParticles"));
@@ -250,9 +250,9 @@ public static class Scenes
 
     static void IdCalculator()
     {
-        Camera();
+        MainCamera();
         GameObject canvas = Ui("Canvas", null, true, typeof(GraphicRaycaster));
-        GameEngine ge = Engine0(GameEngine.GameMode.IdCalculator);
+        GameEngine ge = CreateGameEngine(GameEngine.GameMode.IdCalculator);
         Txt("IdText", canvas);
         Txt("name", canvas);
         Ui("startPosition", canvas).transform.localPosition = new Vector3(-6, 4);

@@ -47,7 +47,7 @@ namespace UnityEngine
         internal static GameObject Instantiate(GameObject original)
         {
             GameObject clone = Clone(original, original.name + "(Clone)");
-            if (!building) Activated(clone);
+            Activated(clone);
             return clone;
         }
 
