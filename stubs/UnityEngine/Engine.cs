@@ -111,7 +111,6 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToList()) DestroyNow(go);
-            objects.Clear();
             invokes.Clear();
             destroyQueue.Clear();
             pendingScene = null;
@@ -160,7 +159,7 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour m) => !m.destroyed && m.enabled && m.gameObject.activeInHierarchy;
 
-        public static void EndOfFrame()
+        static void EndOfFrame()
         {
             foreach (Object o in destroyQueue.ToList())
             {
