@@ -2915,6 +2915,11 @@ public class GameEngine : MonoBehaviour
     public void backToMainMenu()
     {
         EffectPlayer.PlayOneShot(clickSound);
+        for (int i = 0; i < 3; i++)
+        {
+            findWhat[i, 0] = -1;
+            findWhat[i, 1] = -1;
+        }
         changeMusic(false);
         SceneManager.LoadScene("MainMenu");
     }
@@ -2922,6 +2927,11 @@ public class GameEngine : MonoBehaviour
     public void backToWorldMap()
     {
         Debug.Log("backToWorldMap");
+        for (int i = 0; i < 3; i++)
+        {
+            findWhat[i, 0] = -1;
+            findWhat[i, 1] = -1;
+        }
         changeMusic(false);
         switch (mode)
         {
@@ -3005,6 +3015,7 @@ public class GameEngine : MonoBehaviour
         {
             GameObject.Find("Music").GetComponent<Toggle>().isOn = false;
             GameObject.Find("Music").GetComponent<Animator>().SetBool("Off", true);
+            music = false;
         }
 
         if (pEffect == 1)

@@ -6,9 +6,9 @@ using static Session;
 
 public class FreeModeTests
 {
-    static Session Free(bool play = true)
+    static Session Free(bool play = true, int seed = 1)
     {
-        Session s = new Session();
+        Session s = new Session(seed);
         s.Run("click PlayButton", "click FreeButton");
         if (play) s.Play();
         else s.Run("wait 2");
@@ -125,7 +125,10 @@ public class FreeModeTests
         Assert.False(Obj("GameMusic").GetComponent<AudioSource>().isPlaying);
         Assert.True(Obj("EffectPlayer").GetComponent<AudioSource>().mute && Obj("countDownAudio").GetComponent<AudioSource>().mute);
         Assert.Equal(0, PlayerPrefs.GetInt("music", 1) + PlayerPrefs.GetInt("effect", 1));
-        s.Run("click Music");
+        s.Run("click MenuButton", "click PlayButton", "click FreeButton", "wait 0.1");
+        Assert.False(Obj("GameMusic").GetComponent<AudioSource>().isPlaying);
+        s.Play();
+        s.Run("key P", "click Music");
         Assert.True(Obj("GameMusic").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
     }
@@ -152,7 +155,8 @@ public class FreeModeTests
     [Fact]
     public void ReplayStartsTheModeFreshAndMenuGoesBack()
     {
-        Session s = Free();
+        // With this seed the boards drawn after leaving lack some of the rows requested before.
+        Session s = Free(seed: 59);
         s.Run("key P", "click ReplayButton");
         Assert.Empty(Rows);
         Assert.Equal(GameEngine.GameState.Begin, Game.state);
@@ -161,6 +165,11 @@ public class FreeModeTests
         s.Play();
         s.Run("key P", "click MenuButton");
         Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        foreach (string leave in new[] { "wait 0", "key Escape" })
+        {
+            s.Run(leave, "click PlayButton", "click FreeButton", "wait 2");
+            Assert.All(Enumerable.Range(0, 3), i => Assert.True(Game.TotalObjectToFind[GameEngine.findWhat[i, 0]] >= GameEngine.findWhat[i, 1]));
+        }
     }
 
     [Fact]
