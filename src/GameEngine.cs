@@ -1156,9 +1156,10 @@ public class GameEngine : MonoBehaviour
             }
             else if (checkIfIDExiss(rOject, nObjects))
             {
+                isOnList = false;
                 for (int i = 0; i < 3; i++)
                 {
-                    if (findWhat[i, 0] == rOject)
+                    if (findWhat[i, 0] == rOject || (i < countObects && newFindWhat[i, 0] == rOject))
                     {
                         isOnList = true;
                     }

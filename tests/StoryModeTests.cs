@@ -7,9 +7,9 @@ using static Session;
 public class StoryModeTests
 {
     // Opens the story mode with the saved progress and, when levelStart is set, a level to start directly.
-    static Session Story(string saved = null, int levelStart = 0)
+    static Session Story(string saved = null, int levelStart = 0, int seed = 1)
     {
-        Session s = new Session();
+        Session s = new Session(seed);
         if (saved != null) PlayerPrefs.SetString("Levels_Info", saved);
         if (levelStart > 0) PlayerPrefs.SetInt("levelStart", levelStart);
         s.Run("click PlayButton", "click HistoryButton", "wait 0.1");
@@ -132,6 +132,18 @@ public class StoryModeTests
             s.PlayToWin();
             Assert.Equal((41 + level).ToString(), Progress);
         }
+    }
+
+    [Fact]
+    public void ALevelWhoseRowsComeFromOneDrawAsksForThreeCategoriesAndCanBeWon()
+    {
+        // With this seed level 1-7 draws the same category first and third unless a draw checks its own rows.
+        Session s = Story("20", seed: 28);
+        s.Run("click 7", "wait 3");
+        Assert.Equal(3, Rows.Distinct().Count());
+        s.Play();
+        s.PlayToWin();
+        Assert.Equal(GameEngine.GameState.Win, Game.state);
     }
 
     [Fact]
