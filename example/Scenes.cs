@@ -198,10 +198,6 @@ public static class Scenes
 
         ge.winScreen = Ui("WinScreen", canvas, true, typeof(Animator), typeof(AnimationController));
         Ui("ImageWin", ge.winScreen);
-        Txt("Score", ge.winScreen);
-        Txt("HiScore", ge.winScreen);
-        Txt("totalTime", ge.winScreen);
-        Ui("newHiscore", ge.winScreen);
         GameObject panel = Ui("Panel", ge.winScreen);
         Btn("NextLevel", panel, ge.nextLevel);
         Btn("ReplayButton", panel, ge.rePlay);
@@ -212,7 +208,12 @@ public static class Scenes
         Btn("MapButton", ge.loseScreen, ge.backToWorldMap);
 
         if (mode == GameEngine.GameMode.Free)
+        {
             Btn("TestButton", canvas, ge.testFunction);
+            foreach (string score in new[] { "Score", "HiScore", "totalTime" })
+                Txt(score, ge.winScreen);
+            Ui("newHiscore", ge.winScreen);
+        }
         if (mode == GameEngine.GameMode.History)
             WorldMap(ge, canvas);
         if (mode == GameEngine.GameMode.Versus)
