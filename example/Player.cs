@@ -34,7 +34,7 @@ public class Player
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     // The active board objects (tag ObjectFind), numbered from 1 as `board` shows them.
-    static List<GameObject> Board() => GameObject.FindGameObjectsWithTag("ObjectFind").ToList();
+    public static List<GameObject> Board() => GameObject.FindGameObjectsWithTag("ObjectFind").ToList();
 
     static GameObject Target(string name)
     {

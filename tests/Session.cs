@@ -41,7 +41,8 @@ public class Session
     public static string TextOf(string name) => Obj(name).GetComponent<Text>().text;
     public static float Clock => float.Parse(TextOf("TimeText"), System.Globalization.CultureInfo.InvariantCulture);
     public static GameEngine Game => Obj("GameEngine").GetComponent<GameEngine>();
-    public static List<GameObject> Board => GameObject.FindGameObjectsWithTag("ObjectFind").ToList();
+    // Numbered as the player numbers #N.
+    public static List<GameObject> Board => Player.Board();
     public static int[] Rows => Enumerable.Range(0, 3).Where(i => GameEngine.findWhat[i, 1] > 0).Select(i => GameEngine.findWhat[i, 0]).ToArray();
 
     // The board number of an object that carries a requested category, or of one that carries none.
