@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Text;
+using System.Collections.Generic;
 
 public class GameEngine : MonoBehaviour
 {
@@ -202,7 +203,7 @@ public class GameEngine : MonoBehaviour
 
     [HideInInspector]
     public GameObject[] Arrows;
-    GameObject destroyMe;
+    Queue<GameObject> destroyMe = new Queue<GameObject>();
     GameObject topBoardObject;
     GameObject NextButton;
     GameObject PauseButton;
@@ -2017,6 +2018,12 @@ public class GameEngine : MonoBehaviour
     /// <param name="idObject">Identifiers.</param>
     public void IdFounded(int[] idObject,GameObject ObjectFind)
     {
+        // A found object stays on screen until foundObjectReplace; another tap on it is no new find.
+        if (destroyMe.Contains(ObjectFind))
+        {
+            return;
+        }
+
         bool existInSearch = false;
         bool matched = false;
 
@@ -2063,7 +2070,7 @@ public class GameEngine : MonoBehaviour
             Invoke("foundObjectReplace", 0.5f);
             itemFound.SetActive(true);
             ifoundItem = true;
-            destroyMe = ObjectFind;
+            destroyMe.Enqueue(ObjectFind);
             if (mode == GameMode.Versus)
             {
                 switch (currentPlayer)
@@ -2175,9 +2182,10 @@ public class GameEngine : MonoBehaviour
     /// </summary>
     void foundObjectReplace()
     {
-        destroyMe.SetActive(false);
-        addNewObject(destroyMe.transform.localPosition);
-        Destroy(destroyMe);
+        GameObject found = destroyMe.Dequeue();
+        found.SetActive(false);
+        addNewObject(found.transform.localPosition);
+        Destroy(found);
 
         if (mode == GameMode.Free || nObjectsTofind >0)
         {

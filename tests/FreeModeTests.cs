@@ -62,6 +62,19 @@ public class FreeModeTests
     }
 
     [Fact]
+    public void FindsWithinHalfASecondAreEachReplacedOnceAndAFoundObjectTappedAgainIsNoFind()
+    {
+        Session s = Free();
+        GameObject first = Board.First(g => g.GetComponent<ObjectHide>().idFind.Any(id => Rows.Contains(id) && Left(id) > 1));
+        s.Run("tap #" + (Board.IndexOf(first) + 1), "tap #" + (Board.IndexOf(first) + 1));
+        GameObject second = Board.First(g => g != first && g.GetComponent<ObjectHide>().idFind.Any(Rows.Contains));
+        s.Run("tap #" + (Board.IndexOf(second) + 1), "wait 0.6");
+        Assert.False(first || second);
+        Assert.Equal(200, Board.Count);
+        Assert.All(Enumerable.Range(1, 69), id => Assert.Equal(Board.Count(g => g.GetComponent<ObjectHide>().idFind.Contains(id)), Game.TotalObjectToFind[id]));
+    }
+
+    [Fact]
     public void TheReleaseThatEndsADragIsNoFind()
     {
         Session s = Free();
