@@ -251,6 +251,7 @@ public class GameEngine : MonoBehaviour
             itemFound = GameObject.Find("ItemFounded");
             topBoardObject = GameObject.Find("Topboard");
               PauseButton = GameObject.Find("PauseButton");
+            NextButton = GameObject.Find("NextButton");
             background = GameObject.Find("backgroundScreen");
             timeEffectImg = GameObject.Find("timeEfectImg");
             gameCanvasObject = GameObject.Find("Canvas");
@@ -349,7 +350,7 @@ public class GameEngine : MonoBehaviour
             newObjToAdd.transform.SetParent(GameBoard);
             newObjToAdd.transform.localPosition = TopStartPos;
             newObjToAdd.transform.localScale = new Vector3(Scale, Scale, 1);
-            newObjToAdd.transform.localRotation = new Quaternion(0, 0, angle, 0);
+            newObjToAdd.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
             addItemToArray(newObjToAdd);
 
 
@@ -484,9 +485,7 @@ public class GameEngine : MonoBehaviour
             newObjToAdd.transform.SetParent(GameBoard);
             newObjToAdd.transform.localPosition = TopStartPos;
             newObjToAdd.transform.localScale = new Vector3(Scale, Scale, 1);
-            // Building a Quaternion directly from an angle is not a Euler rotation, so the
-            // resulting rotation is not that angle in degrees.
-            newObjToAdd.transform.localRotation = new Quaternion(0, 0, angle, 0);
+            newObjToAdd.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
             Rigidbody2D rb = newObjToAdd.GetComponent<Rigidbody2D>();
             rb.drag = 25;
@@ -529,7 +528,7 @@ public class GameEngine : MonoBehaviour
             GameObject newObjToAdd = getNewObject();
             newObjToAdd.transform.SetParent(GameBoard);
             newObjToAdd.transform.localPosition = TopStartPos;
-            newObjToAdd.transform.localRotation = new Quaternion(0, 0, angle, 0);
+            newObjToAdd.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
 
             TopStartPos.y = TopStartPos.y - offsetY;
@@ -1146,9 +1145,9 @@ public class GameEngine : MonoBehaviour
         while (!exit)
         {
             // Random.Range with int arguments excludes the upper bound. ObjectToFind.Length / 2 is
-            // the number of rows, so with 71 rows the ids drawn are 1 to 69. Mathf.Round has no
+            // the number of rows, so with 71 rows the ids drawn are 1 to 70. Mathf.Round has no
             // effect on an int argument.
-            rOject = searchFor = (int)Mathf.Round(UnityEngine.Random.Range(1,TotalObjectToFind.Length/2 - 1));
+            rOject = searchFor = (int)Mathf.Round(UnityEngine.Random.Range(1,TotalObjectToFind.Length/2));
 
             // Drawing the same id twice in a row is skipped without any other check.
             if (rOject == prevId)
@@ -1208,7 +1207,7 @@ public class GameEngine : MonoBehaviour
             while (!gotId)
             {
                 prevSearchFor = searchFor;
-                searchFor = (int)Mathf.Round(Random.Range(1, TotalObjectToFind.Length / 2 - 1));
+                searchFor = (int)Mathf.Round(Random.Range(1, TotalObjectToFind.Length / 2));
 
 
                 // The candidate must differ from the previous accepted id and from the previous
@@ -1301,7 +1300,7 @@ public class GameEngine : MonoBehaviour
         while (!gotId)
         {
             prevSearch = searchFor;
-            searchFor = (int)Mathf.Round(Random.Range(1,TotalObjectToFind.Length / 2 - 1));
+            searchFor = (int)Mathf.Round(Random.Range(1,TotalObjectToFind.Length / 2));
 
             if (prevSearch != searchFor)
             {
@@ -1318,20 +1317,19 @@ public class GameEngine : MonoBehaviour
 
     /// <summary>
     /// Returns a fresh instance of a random prefab that is never the same prefab as the previous
-    /// call. Because Random.Range excludes its int maximum, the pick covers indices 0 to
-    /// Objects.Length - 2.
+    /// call. Random.Range excludes its int maximum, so the pick covers every index.
     /// </summary>
     GameObject getNewObject()
     {
         GameObject newObject;
-        int pick = (int)Mathf.Round(Random.Range(0, Objects.Length - 1));
+        int pick = (int)Mathf.Round(Random.Range(0, Objects.Length));
         bool exit = true;
 
         while (exit)
         {
             if (prevObject == pick)
             {
-                pick = (int)Mathf.Round(Random.Range(0, Objects.Length - 1));
+                pick = (int)Mathf.Round(Random.Range(0, Objects.Length));
             }
             else
             {
@@ -1835,7 +1833,7 @@ public class GameEngine : MonoBehaviour
                 while (!gotId)
                 {
                     rObjects = (int)Mathf.Round(Random.Range(1, 3));
-                    searchFor = (int)Mathf.Round(Random.Range(1, TotalObjectToFind.Length / 2 - 1));
+                    searchFor = (int)Mathf.Round(Random.Range(1, TotalObjectToFind.Length / 2));
                    
 
                     if (prevObjectSearch != searchFor)
@@ -2245,7 +2243,7 @@ public class GameEngine : MonoBehaviour
         float scale2 = Scale;
         bool isRotating = false;
         float angle = UnityEngine.Random.Range(10.5f, 360f);
-        newObjToAdd.transform.localRotation = new Quaternion(0, 0, angle, 0);
+        newObjToAdd.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
         newObjToAdd.transform.SetParent(GameBoard);
         newObjToAdd.transform.localPosition = Position;
         newObjToAdd.transform.localScale = new Vector3(Scale, Scale, 1);
@@ -2390,7 +2388,7 @@ public class GameEngine : MonoBehaviour
             foundAnimator = (Animator)itemFound.GetComponent("Animator");
             animatorInfo = foundAnimator.GetCurrentAnimatorStateInfo(0);
 
-            if (animatorInfo.nameHash == Animator.StringToHash("Base Layer.stop"))
+            if (animatorInfo.fullPathHash == Animator.StringToHash("Base Layer.Stop"))
             {
                 itemFound.SetActive(false);
                 ifoundItem = false;

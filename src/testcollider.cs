@@ -43,8 +43,7 @@ public class testcollider : MonoBehaviour {
 		RaycastHit[] hits = Physics.RaycastAll(objectStart.transform.localPosition, Vector3.forward, Mathf.Infinity, 1 << LayerMask.NameToLayer ("ObjectsToFind"));  
 
 		Collider2D[] resultsArray = new Collider2D[50];
-		// Treats the local position as screen coordinates.
-		Vector2 point = Camera.main.ScreenToWorldPoint(objectStart.transform.localPosition);
+		Vector2 point = objectStart.transform.position;
 		int numOfResults = Physics2D.OverlapPointNonAlloc((Vector2)point, resultsArray, 1 << LayerMask.NameToLayer ("ObjectsToFind"));
 
 		if (numOfResults > 0) {

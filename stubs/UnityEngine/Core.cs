@@ -79,7 +79,6 @@ namespace UnityEngine
     {
         public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
         public Ray ScreenPointToRay(Vector3 position) => new Ray(position, Vector3.forward);
-        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
     }
 
     public class AudioClip : Object
