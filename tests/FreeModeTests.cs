@@ -169,7 +169,7 @@ public class FreeModeTests
     public void ReplayStartsTheModeFreshAndMenuGoesBack()
     {
         // With this seed the boards drawn after leaving lack some of the rows requested before.
-        Session s = Free(seed: 59);
+        Session s = Free(seed: 25);
         s.Run("key P", "click ReplayButton");
         Assert.Empty(Rows);
         Assert.Equal(GameEngine.GameState.Begin, Game.state);

@@ -138,7 +138,7 @@ public class StoryModeTests
     public void ALevelWhoseRowsComeFromOneDrawAsksForThreeCategoriesAndCanBeWon()
     {
         // With this seed level 1-7 draws the same category first and third unless a draw checks its own rows.
-        Session s = Story("20", seed: 28);
+        Session s = Story("20", seed: 89);
         s.Run("click 7", "wait 3");
         Assert.Equal(3, Rows.Distinct().Count());
         s.Play();
