@@ -2579,13 +2579,14 @@ public class GameEngine : MonoBehaviour
     }
     /// <summary>
     /// Gives player 2 a fresh board: the scroll returns to the start, old objects and counts are
-    /// cleared, and a new board is built and settled.
+    /// cleared, and a new board is built, counted and settled.
     /// </summary>
     void prepareForNextPlayer()
     {
         GameBoard.transform.parent.gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 0;
         clearBoard();
         CreateBoardv4();
+        arraythings();
         Invoke("cutBoard", cutBoardTime);
         currentPlayer = 2;
         playerBars[1].SetActive(true);

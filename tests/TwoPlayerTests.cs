@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using static Session;
@@ -43,6 +44,19 @@ public class TwoPlayerTests
         s.Play();
         s.Find(2);
         Assert.Contains("Score: P1-1 P2: 2", s.Run("wait 61", "wait 2"));
+    }
+
+    [Fact]
+    public void Player2ClickedWhileTheNewBoardSettlesGetsRowsFromThatBoard()
+    {
+        Session s = new Session();
+        s.Run("click PlayButton", "click 2PlayersButton");
+        s.Play();
+        s.Run("wait 61", "wait 1.5");
+        // The click must come back: drawing from a board that is not counted yet never ends.
+        Assert.True(Task.Run(() => s.Run("click Player2Button")).Wait(10000));
+        Assert.Equal(3, Rows.Length);
+        Assert.All(Rows, id => Assert.True(Game.TotalObjectToFind[id] > 0));
     }
 
     [Theory]
