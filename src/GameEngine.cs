@@ -2935,10 +2935,14 @@ public class GameEngine : MonoBehaviour
     public void backToWorldMap()
     {
         Debug.Log("backToWorldMap");
-        for (int i = 0; i < 3; i++)
+        // Versus stays in its scene, so its requests stay too.
+        if (mode != GameMode.Versus)
         {
-            findWhat[i, 0] = -1;
-            findWhat[i, 1] = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                findWhat[i, 0] = -1;
+                findWhat[i, 1] = -1;
+            }
         }
         changeMusic(false);
         switch (mode)

@@ -26,6 +26,8 @@ public class TwoPlayerTests
         s.Run("click PlayButton", "click 2PlayersButton", "wait 0.1");
         Assert.True(Shown("P1board") && Shown("P1Bar"));
         Assert.False(Shown("P2board") || Shown("P2Bar") || Shown("EndOfTime"));
+        s.Run("wait 3", "key Escape");
+        Assert.Equal(3, Rows.Length);
         s.Play();
         GameObject first = Board[0];
         int[] p1Rows = Rows;
