@@ -40,7 +40,7 @@ public class testcollider : MonoBehaviour {
 	private bool isOverLappingv2(GameObject objectStart){
 		bool toret = false;
 		Ray ray = Camera.main.ScreenPointToRay(objectStart.transform.localPosition);
-		RaycastHit[] hits = Physics.RaycastAll(objectStart.transform.localPosition, Vector3.forward, Mathf.Infinity, 1 << LayerMask.NameToLayer ("ObjectsToFind"));  
+		RaycastHit[] hits = Physics.RaycastAll(objectStart.transform.position, Vector3.forward, Mathf.Infinity, 1 << LayerMask.NameToLayer ("ObjectsToFind"));  
 
 		Collider2D[] resultsArray = new Collider2D[50];
 		Vector2 point = objectStart.transform.position;
