@@ -49,14 +49,15 @@ public class TwoPlayerTests
     }
 
     [Fact]
-    public void Player2ClickedWhileTheNewBoardSettlesGetsRowsFromThatBoard()
+    public async Task Player2ClickedWhileTheNewBoardSettlesGetsRowsFromThatBoard()
     {
         Session s = new Session();
         s.Run("click PlayButton", "click 2PlayersButton");
         s.Play();
         s.Run("wait 61", "wait 1.5");
         // The click must come back: drawing from a board that is not counted yet never ends.
-        Assert.True(Task.Run(() => s.Run("click Player2Button")).Wait(10000));
+        Task click = Task.Run(() => s.Run("click Player2Button"));
+        Assert.Same(click, await Task.WhenAny(click, Task.Delay(10000)));
         Assert.Equal(3, Rows.Length);
         Assert.All(Rows, id => Assert.True(Game.TotalObjectToFind[id] > 0));
     }
