@@ -16,7 +16,7 @@ public class AnimateObjects : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Animator anim = objects[index].GetComponent( "Animator" ) as Animator;
+		Animator anim = objects[index].GetComponent<Animator>();
 		AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo( 0 );
 
 		if(restartAnimations) { // Restart animations

@@ -13,7 +13,7 @@ public class AnimationController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Animator anim = GetComponent( "Animator" ) as Animator;
+		Animator anim = GetComponent<Animator>();
 		AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo( 0 );
 
 		// The particles field makes this spawn stars only once, the first time the stop state is

@@ -391,7 +391,7 @@ public class GameEngine : MonoBehaviour
             if (i == maxObjects - 1)
             {
                 Right.transform.localPosition = new Vector3(TopStartPos.x + offsetX, Right.transform.localPosition.y, Right.transform.localPosition.z);
-                RectTransform TemplocalPosition = (RectTransform)GameBoard.GetComponent("RectTransform");
+                RectTransform TemplocalPosition = GameBoard.GetComponent<RectTransform>();
             }
             totalObjects++;
 
@@ -1443,8 +1443,8 @@ public class GameEngine : MonoBehaviour
             GameObjectCalculator.transform.localScale = new Vector3(3, 3, 1);
             GameObject Canvas = GameObject.Find("Canvas");
             GameObjectCalculator.transform.SetParent(Canvas.transform);
-            ObjectCalculator = (ObjectHide)GameObjectCalculator.GetComponent("ObjectHide");
-            id = (Text)GameObject.Find("IdText").GetComponent("Text");
+            ObjectCalculator = GameObjectCalculator.GetComponent<ObjectHide>();
+            id = GameObject.Find("IdText").GetComponent<Text>();
             id.text = string.Empty;
             foreach (int i in ObjectCalculator.idFind)
             {
@@ -1453,7 +1453,7 @@ public class GameEngine : MonoBehaviour
                 GameObject.Find(i.ToString()).GetComponent<Toggle>().isOn = true;
             }
 
-            id = (Text)GameObject.Find("name").GetComponent("Text");
+            id = GameObject.Find("name").GetComponent<Text>();
             id.text = GameObjectCalculator.name;
             GameObjectCalculator.GetComponent<Rigidbody2D>().isKinematic = true;
         }
@@ -1532,7 +1532,7 @@ public class GameEngine : MonoBehaviour
         {
 
             Debug.Log("adding " + id);
-            Text id2 = (Text)GameObject.Find("IdText").GetComponent("Text");
+            Text id2 = GameObject.Find("IdText").GetComponent<Text>();
             id2.text += "- " + id;
         }
     }
@@ -2358,7 +2358,7 @@ public class GameEngine : MonoBehaviour
             // Stop state.
             if (ifoundItem)
             {
-                foundAnimator = (Animator)itemFound.GetComponent("Animator");
+                foundAnimator = itemFound.GetComponent<Animator>();
                 animatorInfo = foundAnimator.GetCurrentAnimatorStateInfo(0);
                 int animation = Animator.StringToHash("Base Layer.stop");
                 if (animatorInfo.fullPathHash == Animator.StringToHash("Base Layer.Stop"))
@@ -2369,7 +2369,7 @@ public class GameEngine : MonoBehaviour
             }
             else
             {
-                Animator minusTimeAnimation = (Animator)textMinusTime.gameObject.GetComponent("Animator");
+                Animator minusTimeAnimation = textMinusTime.gameObject.GetComponent<Animator>();
                 animatorInfo = minusTimeAnimation.GetCurrentAnimatorStateInfo(0);
                 if (textMinusTime.gameObject.activeSelf && animatorInfo.fullPathHash == Animator.StringToHash("Base Layer.Stop"))
                 {
@@ -2385,7 +2385,7 @@ public class GameEngine : MonoBehaviour
         else if (state == GameState.Win)
         {
             GameBoard.transform.parent.gameObject.GetComponent<ScrollRect>().horizontal = false;
-            foundAnimator = (Animator)itemFound.GetComponent("Animator");
+            foundAnimator = itemFound.GetComponent<Animator>();
             animatorInfo = foundAnimator.GetCurrentAnimatorStateInfo(0);
 
             if (animatorInfo.fullPathHash == Animator.StringToHash("Base Layer.Stop"))
@@ -2424,7 +2424,7 @@ public class GameEngine : MonoBehaviour
             return;
         }
 
-        ScrollRect gameBoardScroll = (ScrollRect)GameObject.Find("scrollView").GetComponent("ScrollRect");
+        ScrollRect gameBoardScroll = GameObject.Find("scrollView").GetComponent<ScrollRect>();
         state = GameState.Playing;
 
         if (direction > 0)
