@@ -20,8 +20,8 @@ public class AnimationController : MonoBehaviour {
 		// seen.
 		if(info.nameHash == Animator.StringToHash("Base Layer.stop") && !particles && ShowParticles) {
 			GameEngine GE = GameObject.Find("GameEngine").GetComponent<GameEngine>();
-			GameObject particles = (GameObject)Instantiate(GE.starsParticles);
-			particles.transform.SetParent(transform.FindChild("ImageWin").transform);
+			GameObject particles = Instantiate(GE.starsParticles);
+			particles.transform.SetParent(transform.FindChild("ImageWin"));
 			this.particles = true;
 		}
 	}

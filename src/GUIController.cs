@@ -166,7 +166,7 @@ public class GUIController : MonoBehaviour {
 	}
 
 	private void setAudioClickEffect() {
-		Button[] Buttons = FindObjectsOfType<Button>() as Button[];
+		Button[] Buttons = FindObjectsOfType<Button>();
 
 		foreach(Button BUTTON in Buttons) {
 			AudioSource EffectPlayer = GameObject.Find("EffectPlayer").GetComponent<AudioSource>();

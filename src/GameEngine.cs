@@ -663,7 +663,7 @@ public class GameEngine : MonoBehaviour
                 GameObject.Find("LeftBtn").SetActive(false);
                 GameObject.Find("RitgthBtn").SetActive(false);
                 maps.SetActive(false);
-                (gameCanvasObject.GetComponent<GraphicRaycaster>()).enabled = true;
+                gameCanvasObject.GetComponent<GraphicRaycaster>().enabled = true;
 
                 // Consumes the direct-start request so that a later reload shows the map again.
                 PlayerPrefs.SetInt("levelStart", -1);
@@ -1116,7 +1116,7 @@ public class GameEngine : MonoBehaviour
         preload = true;
         showObjects();
         maps.SetActive(false);
-        (gameCanvasObject.GetComponent<GraphicRaycaster>()).enabled = true;
+        gameCanvasObject.GetComponent<GraphicRaycaster>().enabled = true;
         topBoardObject.SetActive(false);
 
         Invoke("showNextButton", 2.8f);
@@ -1145,9 +1145,8 @@ public class GameEngine : MonoBehaviour
         while (!exit)
         {
             // Random.Range with int arguments excludes the upper bound. ObjectToFind.Length / 2 is
-            // the number of rows, so with 71 rows the ids drawn are 1 to 70. Mathf.Round has no
-            // effect on an int argument.
-            rOject = searchFor = (int)Mathf.Round(UnityEngine.Random.Range(1,TotalObjectToFind.Length/2));
+            // the number of rows, so with 71 rows the ids drawn are 1 to 70.
+            rOject = searchFor = UnityEngine.Random.Range(1,TotalObjectToFind.Length/2);
 
             // Drawing the same id twice in a row is skipped without any other check.
             if (rOject == prevId)
@@ -1207,7 +1206,7 @@ public class GameEngine : MonoBehaviour
             while (!gotId)
             {
                 prevSearchFor = searchFor;
-                searchFor = (int)Mathf.Round(Random.Range(1, TotalObjectToFind.Length / 2));
+                searchFor = Random.Range(1, TotalObjectToFind.Length / 2);
 
 
                 // The candidate must differ from the previous accepted id and from the previous
@@ -1300,7 +1299,7 @@ public class GameEngine : MonoBehaviour
         while (!gotId)
         {
             prevSearch = searchFor;
-            searchFor = (int)Mathf.Round(Random.Range(1,TotalObjectToFind.Length / 2));
+            searchFor = Random.Range(1,TotalObjectToFind.Length / 2);
 
             if (prevSearch != searchFor)
             {
@@ -1322,14 +1321,14 @@ public class GameEngine : MonoBehaviour
     GameObject getNewObject()
     {
         GameObject newObject;
-        int pick = (int)Mathf.Round(Random.Range(0, Objects.Length));
+        int pick = Random.Range(0, Objects.Length);
         bool exit = true;
 
         while (exit)
         {
             if (prevObject == pick)
             {
-                pick = (int)Mathf.Round(Random.Range(0, Objects.Length));
+                pick = Random.Range(0, Objects.Length);
             }
             else
             {
@@ -1639,7 +1638,7 @@ public class GameEngine : MonoBehaviour
     /// </summary>
     void addItemToArray(GameObject newObject)
     {
-        ObjectHide newObjectH = newObject.gameObject.GetComponent<ObjectHide>();
+        ObjectHide newObjectH = newObject.GetComponent<ObjectHide>();
 
         foreach (int i in newObjectH.idFind)
         {
@@ -1655,7 +1654,7 @@ public class GameEngine : MonoBehaviour
     /// </summary>
     void quitItemToArray(GameObject newObject)
     {
-        ObjectHide newObjectH = newObject.gameObject.GetComponent<ObjectHide>();
+        ObjectHide newObjectH = newObject.GetComponent<ObjectHide>();
 
         foreach (int i in newObjectH.idFind)
         {
@@ -1832,8 +1831,8 @@ public class GameEngine : MonoBehaviour
                 
                 while (!gotId)
                 {
-                    rObjects = (int)Mathf.Round(Random.Range(1, 3));
-                    searchFor = (int)Mathf.Round(Random.Range(1, TotalObjectToFind.Length / 2));
+                    rObjects = Random.Range(1, 3);
+                    searchFor = Random.Range(1, TotalObjectToFind.Length / 2);
                    
 
                     if (prevObjectSearch != searchFor)
@@ -2557,7 +2556,7 @@ public class GameEngine : MonoBehaviour
     void showResult()
     {
         Debug.Log("Score: P1-" + p1Match + " P2: " + p2Match);
-        winScreen.transform.FindChild("Panel").transform.FindChild("NextLevel").gameObject.SetActive(false);
+        winScreen.transform.FindChild("Panel").FindChild("NextLevel").gameObject.SetActive(false);
             if (p1Match > p2Match)
             {
                 Debug.Log("P1 Winner!!");

@@ -102,12 +102,12 @@ public class LevelManager : MonoBehaviour{
 
 
 	public void nextWorld(int from){
-		base.GetComponent<Animator>().SetInteger("world", from + 1);
+		GetComponent<Animator>().SetInteger("world", from + 1);
 	}
 
 
 	public void prevWorld(int from){
-		base.GetComponent<Animator>().SetInteger("world", from - 1);
+		GetComponent<Animator>().SetInteger("world", from - 1);
 	}
 
 	/// <summary>
@@ -115,7 +115,7 @@ public class LevelManager : MonoBehaviour{
 	/// </summary>
 	public void loadLevelNumber(int Level){
 		Debug.Log ("Load Level: " + Level);
-		base.GetComponent<Animator>().SetBool("goplay", true);
+		GetComponent<Animator>().SetBool("goplay", true);
 		GameObject.Find ("GameEngine").GetComponent<GameEngine> ().PlayLevel (Level);
 	}
 

@@ -44,7 +44,7 @@ public class testcollider : MonoBehaviour {
 
 		Collider2D[] resultsArray = new Collider2D[50];
 		Vector2 point = objectStart.transform.position;
-		int numOfResults = Physics2D.OverlapPointNonAlloc((Vector2)point, resultsArray, 1 << LayerMask.NameToLayer ("ObjectsToFind"));
+		int numOfResults = Physics2D.OverlapPointNonAlloc(point, resultsArray, 1 << LayerMask.NameToLayer ("ObjectsToFind"));
 
 		if (numOfResults > 0) {
 			Collider2D hit = resultsArray [0];

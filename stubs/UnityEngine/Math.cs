@@ -89,7 +89,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Infinity = float.PositiveInfinity;
-        public static float Round(float f) => (float)Math.Round(f);
     }
 
     public static class Random
