@@ -336,8 +336,6 @@ public class GameEngine : MonoBehaviour
     void CreateBoardv2()
     {
         Debug.Log("CreatingBoard v2");
-        float startX = Top.transform.localPosition.x;
-        float startY = Top.transform.localPosition.y;
         Vector3 TopStartPos = Top.transform.localPosition;
 
         float offsetY = 80;
@@ -363,11 +361,8 @@ public class GameEngine : MonoBehaviour
 
           
 
-            int tries = 0;
             bool isRotating = false;
-            float z = newObjToAdd.transform.localRotation.z;
             Vector3 TempRotation = newObjToAdd.transform.localRotation.eulerAngles;
-            bool isOverLap = false;
 
             bool overLap = isOverLappingv2(newObjToAdd);
 
@@ -391,7 +386,6 @@ public class GameEngine : MonoBehaviour
             if (i == maxObjects - 1)
             {
                 Right.transform.localPosition = new Vector3(TopStartPos.x + offsetX, Right.transform.localPosition.y, Right.transform.localPosition.z);
-                RectTransform TemplocalPosition = GameBoard.GetComponent<RectTransform>();
             }
             totalObjects++;
 
@@ -407,8 +401,6 @@ public class GameEngine : MonoBehaviour
     void CreateBoardv3()
     {
         Debug.Log("CreatingBoard v3");
-        float startX = Top.transform.localPosition.x;
-        float startY = Top.transform.localPosition.y;
         Vector3 TopStartPos = Top.transform.localPosition;
         TopStartPos.z = 1;
         float offsetY = 60;
@@ -434,10 +426,6 @@ public class GameEngine : MonoBehaviour
             if (TopStartPos.x <= Right.transform.localPosition.x) {
                 endCreating = true;
             }
-
-            bool isRotating = false;
-            Vector3 TempRotation = newObjToAdd.transform.localRotation.eulerAngles;
-            bool isOverLap = false;
 
             while (isOverLappingv2(newObjToAdd))
             {
@@ -473,7 +461,6 @@ public class GameEngine : MonoBehaviour
         Vector3 TopStartPos = Top.transform.localPosition;
         TopStartPos.y = Bottom.transform.localPosition.y;
         TopStartPos.z = 1f;
-        float rows = 0;
         float offSetY = 275f;
         float offsetX = 275f;
         bool endCreating = false;
@@ -498,7 +485,6 @@ public class GameEngine : MonoBehaviour
             {
                 TopStartPos.x = Top.transform.localPosition.x;
                 TopStartPos.y += offSetY;
-                rows++;
             }
 
             totalObjects++;
@@ -516,8 +502,6 @@ public class GameEngine : MonoBehaviour
     void CreateBoardFuncionalv1()
     {
         Debug.Log("CreatingBoard");
-        float startX = Top.transform.localPosition.x;
-        float startY = Top.transform.localPosition.y;
         Vector3 TopStartPos = Top.transform.localPosition;
 
         float offsetY = 90;
@@ -538,9 +522,7 @@ public class GameEngine : MonoBehaviour
                 TopStartPos.x = TopStartPos.x + offsetX;
             }
 
-            int tries = 0;
             bool isRotating = false;
-            float z = newObjToAdd.transform.localRotation.z;
             Vector3 TempRotation = newObjToAdd.transform.localRotation.eulerAngles;
 
             while (!isRotating && isOverLapping(newObjToAdd))
@@ -745,7 +727,6 @@ public class GameEngine : MonoBehaviour
         }
 
         historyLevel = level;
-        int[,] fWhat = new int[1, 2];
         int aux = 0;
 
         // Later worlds give less starting time and a smaller bonus per match, e.g. world 1 has 75
@@ -782,11 +763,7 @@ public class GameEngine : MonoBehaviour
 
         GameObject.Find("TimeText").GetComponent<Text>().text = time.ToString();
         int rId = 0;
-        int rId2 = 0;
-        bool rIdExiss = false;
-        int try2 = 0;
         int[,] tId, tId2;
-        int nObjects2 = 0;
         // Each case fills up to three rows. The sum of the counts can be lower than
         // nObjectsTofind, because getExtraWord tops up completed rows while words remain.
         switch (historyLevel)
@@ -799,7 +776,6 @@ public class GameEngine : MonoBehaviour
                 totalWordsTofind = 1;
                 break;
             case 2:
-                tId = new int[1, 1];
                 tId = getCommonWord(1, 2);
                 findWhat[0, 0] = tId[0, 0];
                 findWhat[0, 1] = tId[0, 1];
@@ -810,7 +786,6 @@ public class GameEngine : MonoBehaviour
             case 3:
                 for (aux = 0; aux < 3; aux++)
                 {
-                    tId = new int[1, 1];
                     tId = getCommonWord(1, 1);
                     findWhat[aux, 0] = tId[0, 0];
                     findWhat[aux, 1] = tId[0, 1];
@@ -819,7 +794,6 @@ public class GameEngine : MonoBehaviour
                 totalWordsTofind = 3;
                 break;
             case 4:
-                tId2 = new int[2, 2];
                 tId2 = getCommonWord(2, 2);
 
                 for (aux = 0; aux < 2; aux++)
@@ -831,9 +805,6 @@ public class GameEngine : MonoBehaviour
                 totalWordsTofind = 2;
                 break;
             case 5:
-                tId = new int[1, 2];
-                tId2 = new int[2, 2];
-
                 tId = getCommonWord(1, 2);
 
                 findWhat[0, 0] = tId[0, 0];
@@ -852,9 +823,6 @@ public class GameEngine : MonoBehaviour
                 totalWordsTofind = 3;
                 break;
             case 6:
-                tId = new int[1, 2];
-                tId2 = new int[2, 2];
-
                 tId2 = getCommonWord(1, 2);
                 findWhat[0, 0] = tId2[0, 0];
                 findWhat[0, 1] = tId2[0, 1];
@@ -871,8 +839,6 @@ public class GameEngine : MonoBehaviour
 
                 break;
             case 7:
-                tId = new int[3, 2];
-
                 // This replaces the static array with a new 3x2 array rather than copying rows
                 // into it.
                 findWhat = getCommonWord(3, 2);
@@ -931,8 +897,6 @@ public class GameEngine : MonoBehaviour
                 totalWordsTofind = 4;
                 break;
             case 11:
-                tId = new int[1, 2];
-                tId2 = new int[2, 2];
                 tId2 = getSingleWord(2);
                 findWhat[0, 0] = tId2[0, 0];
                 findWhat[0, 1] = tId2[0, 1];
@@ -1170,8 +1134,7 @@ public class GameEngine : MonoBehaviour
                     newFindWhat[countObects, 1] = nObjects;
                     countObects++;
                     prevId = rOject;
-                    exit = true;
-                    exit = countObects == nWords ? true : false;
+                    exit = countObects == nWords;
                 }
 
             }
@@ -1197,7 +1160,6 @@ public class GameEngine : MonoBehaviour
         int prevSearchFor = 0;
         int prevId = 0;
         bool gotId = false;
-        int objectsToFind = 0;
         int[,] wordsTofind = new int[nWords, 2];
 
         for (int i = 0; i < nWords; i++)
@@ -1667,7 +1629,6 @@ public class GameEngine : MonoBehaviour
 
     void getItemsToFind()
     {
-        int[] findId = new int[] { -1, -1, -1 };
         switch (mode)
         {
             case GameMode.Free:
@@ -2239,8 +2200,6 @@ public class GameEngine : MonoBehaviour
         GameObject newObjToAdd = getNewObject();
         float Scale = UnityEngine.Random.Range(minScaleObject, maxScaleObject);
         Scale = 50;
-        float scale2 = Scale;
-        bool isRotating = false;
         float angle = UnityEngine.Random.Range(10.5f, 360f);
         newObjToAdd.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, angle));
         newObjToAdd.transform.SetParent(GameBoard);
@@ -2359,7 +2318,6 @@ public class GameEngine : MonoBehaviour
             {
                 foundAnimator = itemFound.GetComponent<Animator>();
                 animatorInfo = foundAnimator.GetCurrentAnimatorStateInfo(0);
-                int animation = Animator.StringToHash("Base Layer.stop");
                 if (animatorInfo.fullPathHash == Animator.StringToHash("Base Layer.Stop"))
                 {
                     itemFound.SetActive(false);
