@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class AnimationController : MonoBehaviour {
 
-	private bool particles = false;
+	private bool starsShown = false;
 	public bool ShowParticles = true;
 
 	// Use this for initialization
@@ -16,13 +16,13 @@ public class AnimationController : MonoBehaviour {
 		Animator anim = GetComponent<Animator>();
 		AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo( 0 );
 
-		// The particles field makes this spawn stars only once, the first time the stop state is
+		// The starsShown field makes this spawn stars only once, the first time the stop state is
 		// seen.
-		if(info.nameHash == Animator.StringToHash("Base Layer.stop") && !particles && ShowParticles) {
-			GameEngine GE = GameObject.Find("GameEngine").GetComponent<GameEngine>();
-			GameObject particles = Instantiate(GE.starsParticles);
-			particles.transform.SetParent(transform.FindChild("ImageWin"));
-			this.particles = true;
+		if(info.nameHash == Animator.StringToHash("Base Layer.stop") && !starsShown && ShowParticles) {
+			GameEngine gameEngine = GameObject.Find("GameEngine").GetComponent<GameEngine>();
+			GameObject stars = Instantiate(gameEngine.starsParticles);
+			stars.transform.SetParent(transform.FindChild("ImageWin"));
+			starsShown = true;
 		}
 	}
 }

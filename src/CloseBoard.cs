@@ -13,8 +13,8 @@ public class CloseBoard : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter2D( Collision2D coll) {
 		coll.collider.gameObject.SetActive(false);
-		GameEngine GE = GameObject.Find("GameEngine").GetComponent<GameEngine>();
-		GE.quitExtraElements(coll.collider.gameObject);
+		GameEngine gameEngine = GameObject.Find("GameEngine").GetComponent<GameEngine>();
+		gameEngine.quitExtraElements(coll.collider.gameObject);
 
 	}
 

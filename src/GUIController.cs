@@ -166,12 +166,12 @@ public class GUIController : MonoBehaviour {
 	}
 
 	private void setAudioClickEffect() {
-		Button[] Buttons = FindObjectsOfType<Button>();
+		Button[] buttons = FindObjectsOfType<Button>();
 
-		foreach(Button BUTTON in Buttons) {
+		foreach(Button button in buttons) {
 			AudioSource EffectPlayer = GameObject.Find("EffectPlayer").GetComponent<AudioSource>();
 
-			BUTTON.onClick.AddListener(() => {
+			button.onClick.AddListener(() => {
 				EffectPlayer.PlayOneShot(clickSound);
 			});
 		}

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class moveMap : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 
-	bool passed = false;
+	bool pressed = false;
 
 	// Use this for initialization
 	void Start () {
@@ -19,7 +19,7 @@ public class moveMap : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 	public float Direccion = 1f;
 	// Update is called once per frame
 	void  Update(){
-		if (this.passed) {
+		if (this.pressed) {
 			GameEngine gameEngine = GameObject.Find ("GameEngine").GetComponent<GameEngine> ();
 
 
@@ -30,11 +30,11 @@ public class moveMap : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 	}
 
 	public void OnPointerDown (PointerEventData eventData) {
-		this.passed = true;
+		this.pressed = true;
 	}
 
 	public void OnPointerUp (PointerEventData eventData) {
-		this.passed = false;
+		this.pressed = false;
 	}
 		
 }

@@ -18,10 +18,10 @@ public class overlapTest : MonoBehaviour {
 	void FixedUpdate(){
 		Collider2D col = this.gameObject.GetComponent<Collider2D>();
 		// IsTouchingLayers takes a layer mask, so the layer index NameToLayer returns is shifted into one.
-		bool overLap = col.IsTouchingLayers(1 << LayerMask.NameToLayer("ObjectsToFind"));
+		bool touching = col.IsTouchingLayers(1 << LayerMask.NameToLayer("ObjectsToFind"));
 		// Tests its own world position against the collider and only logs a hit.
-		bool overLap2 = col.OverlapPoint(this.transform.position);
-		if (overLap2) {
+		bool overlapsPoint = col.OverlapPoint(this.transform.position);
+		if (overlapsPoint) {
 			Debug.Log ("GOTCHA!!");
 		}
 	}

@@ -40,11 +40,11 @@ public class scrollView : MonoBehaviour, IDragHandler, IEndDragHandler, IScrollH
 	/// </summary>
 	private bool validState(){
 		GameEngine gameEngine = GameObject.Find ("GameEngine").GetComponent<GameEngine> ();
-		bool sval = false;
+		bool valid = false;
 		if (gameEngine.state == GameEngine.GameState.Waiting || gameEngine.state == GameEngine.GameState.Playing) {
-			sval = true;
+			valid = true;
 		}
-		return sval;
+		return valid;
 	}
 
 

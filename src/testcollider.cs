@@ -7,7 +7,7 @@ public class testcollider : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (isOverLappingv2 (startcheck)) {
+		if (isOverLapping (startcheck)) {
 			Debug.Log (true);
 		}
 
@@ -37,8 +37,8 @@ public class testcollider : MonoBehaviour {
 	/// Always returns false; the 2D overlap check fills at most 50 results and the first is
 	/// discarded.
 	/// </summary>
-	private bool isOverLappingv2(GameObject objectStart){
-		bool toret = false;
+	private bool isOverLapping(GameObject objectStart){
+		bool overlapping = false;
 		Ray ray = Camera.main.ScreenPointToRay(objectStart.transform.localPosition);
 		RaycastHit[] hits = Physics.RaycastAll(objectStart.transform.position, Vector3.forward, Mathf.Infinity, 1 << LayerMask.NameToLayer ("ObjectsToFind"));  
 
@@ -49,7 +49,7 @@ public class testcollider : MonoBehaviour {
 		if (numOfResults > 0) {
 			Collider2D hit = resultsArray [0];
 		}
-		return toret;
+		return overlapping;
 	}
 
 
