@@ -315,7 +315,7 @@ public class GameEngine : MonoBehaviour
                 startVersusMode();
                 break;
             case GameMode.IdCalculator:
-                StarCalculator(objcalculator);
+                StartCalculator(objcalculator);
                 break;
         }
 
@@ -374,7 +374,7 @@ public class GameEngine : MonoBehaviour
                 if (TempRotation.z >= 360)
                 {
                     isRotating = true;
-                    quitItemToArray(newObjToAdd);
+                    removeItemFromArray(newObjToAdd);
                     newObjToAdd.SetActive(false);
                     Destroy(newObjToAdd);
                     totalObjects--;
@@ -430,7 +430,7 @@ public class GameEngine : MonoBehaviour
             while (isOverLappingv2(newObjToAdd))
             {
                 newObjToAdd.SetActive(false);
-                quitItemToArray(newObjToAdd);
+                removeItemFromArray(newObjToAdd);
                 Destroy(newObjToAdd);
                 totalObjects--;
                 break;
@@ -565,7 +565,7 @@ public class GameEngine : MonoBehaviour
         CreateBoardv4();
         Invoke("cutBoard", 0.8f);
 
-        arraythings();
+        recountItems();
 
         preload = true;
         changeMusic(true);
@@ -621,7 +621,7 @@ public class GameEngine : MonoBehaviour
         CreateBoardv4();
 
 
-        arraythings();
+        recountItems();
         loadLevel = hasLevelPlaying();
 
         maps = GameObject.Find("mapsScrollView");
@@ -664,7 +664,7 @@ public class GameEngine : MonoBehaviour
     /// Zeroes every category count and recounts from all objects tagged ObjectFind, so the counts
     /// match what is actually on the board.
     /// </summary>
-    void arraythings()
+    void recountItems()
     {
         for (int i = 0; i < TotalObjectToFind.Length; i++)
         {
@@ -769,7 +769,7 @@ public class GameEngine : MonoBehaviour
         switch (historyLevel)
         {
             case 1:
-                rId = checkMostCommomType(rId);
+                rId = checkMostCommonType(rId);
                 findWhat[0, 0] = rId;
                 findWhat[0, 1] = 1;
                 nObjectsTofind = 1;
@@ -1075,8 +1075,8 @@ public class GameEngine : MonoBehaviour
         }
 
         findInstructions = "Find  " + nObjectsTofind + "  items in " + time + " seconds, gaining  " + timeBonus + "  seconds per match.";
-        Text maintInstrc = GameObject.Find("FindInstructions").GetComponent<Text>();
-        maintInstrc.text = findInstructions;
+        Text instructions = GameObject.Find("FindInstructions").GetComponent<Text>();
+        instructions.text = findInstructions;
         preload = true;
         showObjects();
         maps.SetActive(false);
@@ -1102,27 +1102,27 @@ public class GameEngine : MonoBehaviour
         int[,] newFindWhat = new int[nWords, 2];
         bool exit = false;
         bool isOnList = false;
-        int rOject = 0;
-        int countObects = 0;
+        int candidate = 0;
+        int countObjects = 0;
         int prevId = 0;
         
         while (!exit)
         {
             // Random.Range with int arguments excludes the upper bound. ObjectToFind.Length / 2 is
             // the number of rows, so with 71 rows the ids drawn are 1 to 70.
-            rOject = searchFor = UnityEngine.Random.Range(1,TotalObjectToFind.Length/2);
+            candidate = searchFor = UnityEngine.Random.Range(1,TotalObjectToFind.Length/2);
 
             // Drawing the same id twice in a row is skipped without any other check.
-            if (rOject == prevId)
+            if (candidate == prevId)
             {
 
             }
-            else if (checkIfIDExiss(rOject, nObjects))
+            else if (checkIfIDExists(candidate, nObjects))
             {
                 isOnList = false;
                 for (int i = 0; i < 3; i++)
                 {
-                    if (findWhat[i, 0] == rOject || (i < countObects && newFindWhat[i, 0] == rOject))
+                    if (findWhat[i, 0] == candidate || (i < countObjects && newFindWhat[i, 0] == candidate))
                     {
                         isOnList = true;
                     }
@@ -1130,17 +1130,17 @@ public class GameEngine : MonoBehaviour
 
                 if (!isOnList)
                 {
-                    newFindWhat[countObects, 0] = rOject;
-                    newFindWhat[countObects, 1] = nObjects;
-                    countObects++;
-                    prevId = rOject;
-                    exit = countObects == nWords;
+                    newFindWhat[countObjects, 0] = candidate;
+                    newFindWhat[countObjects, 1] = nObjects;
+                    countObjects++;
+                    prevId = candidate;
+                    exit = countObjects == nWords;
                 }
 
             }
             else
             {
-                prevId = rOject;
+                prevId = candidate;
             }
         }
 
@@ -1175,7 +1175,7 @@ public class GameEngine : MonoBehaviour
                 // draw before the availability check runs.
                 if (prevId != searchFor && prevSearchFor != searchFor)
                 {
-                    gotId = checkIfIDExiss(searchFor, nObjectsForWords);
+                    gotId = checkIfIDExists(searchFor, nObjectsForWords);
                 }
 
                 if (gotId && prevId > 0)
@@ -1248,7 +1248,7 @@ public class GameEngine : MonoBehaviour
 
 
     /// <summary>
-    /// Draws one available category needing nObjects items, retrying until checkIfIDExiss accepts
+    /// Draws one available category needing nObjects items, retrying until checkIfIDExists accepts
     /// it. The shared searchFor field keeps the previous draw, so the same id is never tried twice
     /// in a row.
     /// </summary>
@@ -1265,7 +1265,7 @@ public class GameEngine : MonoBehaviour
 
             if (prevSearch != searchFor)
             {
-                gotId = checkIfIDExiss(searchFor, nObjects);
+                gotId = checkIfIDExists(searchFor, nObjects);
             }
         }
 
@@ -1304,7 +1304,7 @@ public class GameEngine : MonoBehaviour
         return newObject;
     }
 
-    Vector3 newRamdomPos(Vector3 start, Vector3 end)
+    Vector3 newRandomPos(Vector3 start, Vector3 end)
     {
         Vector3 pos = new Vector3(0, 0, 0);
         float x = UnityEngine.Random.Range(start.x + 10, end.x);
@@ -1395,7 +1395,7 @@ public class GameEngine : MonoBehaviour
     /// The category browser shows one prefab at three times scale and ticks the toggle named after
     /// each of its ids. It only does this while the category listing is off.
     /// </summary>
-    void StarCalculator(int objIndex)
+    void StartCalculator(int objIndex)
     {
         if (!showCats)
         {
@@ -1432,7 +1432,7 @@ public class GameEngine : MonoBehaviour
             {
                 objcalculator = 0;
             }
-            StarCalculator(objcalculator);
+            StartCalculator(objcalculator);
         }
     }
 
@@ -1447,7 +1447,7 @@ public class GameEngine : MonoBehaviour
             {
                 objcalculator = Objects.Length - 1;
             }
-            StarCalculator(objcalculator);
+            StartCalculator(objcalculator);
         }
     }
 
@@ -1527,11 +1527,11 @@ public class GameEngine : MonoBehaviour
         cleanToggles();
     }
 
-    public void HideUI(bool hideMe)
+    public void HideUI(bool show)
     {
         if (uiCalculator)
         {
-            uiCalculator.SetActive(hideMe);
+            uiCalculator.SetActive(show);
         }
     }
 
@@ -1539,7 +1539,7 @@ public class GameEngine : MonoBehaviour
     /// Returns the category with the most board items that is not prevId and not already requested.
     /// It keeps scanning until at least one category with a positive count qualifies.
     /// </summary>
-    int checkMostCommomType(int prevId)
+    int checkMostCommonType(int prevId)
     {
         int id = 0;
         int nTimes = 0;
@@ -1592,7 +1592,7 @@ public class GameEngine : MonoBehaviour
 
         }
 
-        arraythings();
+        recountItems();
     }
 
     /// <summary>
@@ -1614,7 +1614,7 @@ public class GameEngine : MonoBehaviour
     /// <summary>
     /// Counts never go below zero, even when the same object is removed twice.
     /// </summary>
-    void quitItemToArray(GameObject newObject)
+    void removeItemFromArray(GameObject newObject)
     {
         ObjectHide newObjectH = newObject.GetComponent<ObjectHide>();
 
@@ -1666,7 +1666,7 @@ public class GameEngine : MonoBehaviour
     /// requested, and no board object carries it together with a requested category. The last rule
     /// keeps one tap from satisfying two rows.
     /// </summary>
-    bool checkIfIDExiss(int id, int nObjects)
+    bool checkIfIDExists(int id, int nObjects)
     {
         bool isAvailable = false;
         // Holds every id found on objects that carry a requested category, up to 30 distinct ids.
@@ -1798,7 +1798,7 @@ public class GameEngine : MonoBehaviour
 
                     if (prevObjectSearch != searchFor)
                     {
-                        gotId = checkIfIDExiss(searchFor, rObjects);
+                        gotId = checkIfIDExists(searchFor, rObjects);
                     }
                 }
 
@@ -1918,14 +1918,14 @@ public class GameEngine : MonoBehaviour
     /// </summary>
     void showObjects()
     {
-        GameObject maintInstrc = GameObject.Find("FindInstructions");
+        GameObject instructions = GameObject.Find("FindInstructions");
 
         if (preload && mode == GameMode.Free)
         {
             findInstructions = "Find as many objects as posible within 120 Seconds, gaining " + timeBonus + " seconds per match.";
-            if (maintInstrc)
+            if (instructions)
             {
-                Text mainInstr = maintInstrc.GetComponent<Text>();
+                Text mainInstr = instructions.GetComponent<Text>();
                 if (mainInstr)
                 {
                     mainInstr.text = findInstructions;
@@ -1939,19 +1939,19 @@ public class GameEngine : MonoBehaviour
             if (findWhat[i, 0] > 0 && findWhat[i,1] > 0)
             {
                 SearchTextBars[i].SetActive(true);
-                Text getNumberText = SearchTextBars[i].transform.FindChild("NumberText").gameObject.GetComponent<Text>();
-                getNumberText.text = findWhat[i,1].ToString();
-                Text getObjectText = SearchTextBars[i].transform.FindChild("Text").gameObject.GetComponent<Text>();
+                Text numberText = SearchTextBars[i].transform.FindChild("NumberText").gameObject.GetComponent<Text>();
+                numberText.text = findWhat[i,1].ToString();
+                Text objectText = SearchTextBars[i].transform.FindChild("Text").gameObject.GetComponent<Text>();
                 int useNumber = findWhat[i,1] > 1 ? 1 : 0;
-                getObjectText.text = ObjectToFind[findWhat[i,0], useNumber];
+                objectText.text = ObjectToFind[findWhat[i,0], useNumber];
                 // The versus instructions for player 2 are written inside the loop, so they appear
                 // only when at least one row is active.
                 if (currentPlayer == 2)
                 {
                     findInstructions = "Find as many items as you can within " + time + " seconds to win against your opponent";
-                    if (maintInstrc)
+                    if (instructions)
                     {
-                        Text mainInstr = maintInstrc.GetComponent<Text>();
+                        Text mainInstr = instructions.GetComponent<Text>();
                         if (mainInstr)
                         {
                             mainInstr.text = findInstructions;
@@ -2020,7 +2020,7 @@ public class GameEngine : MonoBehaviour
             newParticle.transform.SetParent(ObjectFind.transform);
             newParticle.transform.localPosition = Vector3.zero;
             playSfx(foundItem);
-            quitItemToArray(ObjectFind);
+            removeItemFromArray(ObjectFind);
             nObjectsfinded++;
             nObjectsTofind--;
             // The found object stays on screen for 0.5 s so its particles can play;
@@ -2056,21 +2056,21 @@ public class GameEngine : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after the board has had time to settle. test follows 0.5 s later to recount categories,
-    /// choose the requests and make every object kinematic so the layout stays fixed.
+    /// Runs after the board has had time to settle. settleBoard follows 0.5 s later to recount
+    /// categories, choose the requests and make every object kinematic so the layout stays fixed.
     /// </summary>
     void cutBoard()
     {
         topBoardObject.SetActive(true);
-        Invoke("test", 0.5f);
+        Invoke("settleBoard", 0.5f);
     }
 
    /// <summary>
    /// The category counts are rebuilt from the settled board before any requests are chosen. Free
    /// mode forces level 15 so all three request rows are filled.
    /// </summary>
-   void test(){
-        arraythings();
+   void settleBoard(){
+        recountItems();
 
         if (loadLevel)
         {
@@ -2129,7 +2129,7 @@ public class GameEngine : MonoBehaviour
 
     public void quitExtraElements(GameObject ObjectToClear)
     {
-        quitItemToArray(ObjectToClear);
+        removeItemFromArray(ObjectToClear);
         Destroy(ObjectToClear);
     }
 
@@ -2433,8 +2433,8 @@ public class GameEngine : MonoBehaviour
         else
         {
             timeText.text = "0.00";
-            AudioSource cdausio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
-            cdausio.Stop();
+            AudioSource countDownAudio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
+            countDownAudio.Stop();
             // Lose is also the normal end of Free mode and of each versus turn; showLose tells
             // these apart by mode.
             state = GameState.Lose;
@@ -2481,10 +2481,10 @@ public class GameEngine : MonoBehaviour
             case GameMode.Versus:
                 if (currentPlayer == 1)
                 {
-                    AudioSource cdausio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
-                    cdausio.Stop();
-                    cdausio.clip = ExtraAudio;
-                    cdausio.Play();
+                    AudioSource countDownAudio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
+                    countDownAudio.Stop();
+                    countDownAudio.clip = ExtraAudio;
+                    countDownAudio.Play();
                     EndOfTime.SetActive(true);
                     Invoke("prepareForNextPlayer", 1);
 
@@ -2543,7 +2543,7 @@ public class GameEngine : MonoBehaviour
         GameBoard.transform.parent.gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 0;
         clearBoard();
         CreateBoardv4();
-        arraythings();
+        recountItems();
         Invoke("cutBoard", cutBoardTime);
         currentPlayer = 2;
         playerBars[1].SetActive(true);
@@ -2570,8 +2570,8 @@ public class GameEngine : MonoBehaviour
                     GameObject.Find("NextLevel").SetActive(false);
                 }
 
-                AudioSource cdausio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
-                cdausio.Stop();
+                AudioSource countDownAudio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
+                countDownAudio.Stop();
                 GameMusicObj.Stop();
                 EffectPlayer.PlayOneShot(WinGame);
                 state = GameState.Win;
@@ -2867,11 +2867,11 @@ public class GameEngine : MonoBehaviour
     /// <summary>
     /// true hides the timer images and false shows them.
     /// </summary>
-    void hideTimer(bool show)
+    void hideTimer(bool hide)
     {
         foreach (GameObject go in timerImgs)
         {
-            go.SetActive(!show);
+            go.SetActive(!hide);
         }
 
 
@@ -2948,8 +2948,8 @@ public class GameEngine : MonoBehaviour
         if (effect)
         {
             EffectPlayer.mute = false;
-            AudioSource cdausio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
-            cdausio.mute = false;
+            AudioSource countDownAudio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
+            countDownAudio.mute = false;
             GameObject.Find("Effects").GetComponent<Animator>().SetBool("Off", false);
             pe = 1;
 
@@ -2957,8 +2957,8 @@ public class GameEngine : MonoBehaviour
         else
         {
             EffectPlayer.mute = true;
-            AudioSource cdausio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
-            cdausio.mute = true;
+            AudioSource countDownAudio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
+            countDownAudio.mute = true;
             GameObject.Find("Effects").GetComponent<Animator>().SetBool("Off", true);
             pe = 0;
         }
@@ -3037,9 +3037,9 @@ public class GameEngine : MonoBehaviour
     {
         Debug.Log("changeToPlayer2");
         EffectPlayer.PlayOneShot(clickSound);
-        AudioSource cdausio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
-        cdausio.Stop();
-        cdausio.clip = countDown;
+        AudioSource countDownAudio = GameObject.Find("countDownAudio").GetComponent<AudioSource>();
+        countDownAudio.Stop();
+        countDownAudio.clip = countDown;
         preload = true;
         EndOfTime.SetActive(false);
         preloadScreen.SetActive(true);
