@@ -101,7 +101,7 @@ public static class Scenes
 
     /// <summary>
     /// Board pieces: each named after a thing and carrying the category ids (rows of
-    /// GameEngine.ObjectToFind) that fit it. getNewObject never picks the last one.
+    /// GameEngine.ObjectToFind) that fit it.
     /// </summary>
     static readonly (string name, int[] ids)[] Things =
     {

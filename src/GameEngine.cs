@@ -1387,7 +1387,7 @@ public class GameEngine : MonoBehaviour
     }
 
     int objcalculator;
-    Text id;
+    Text label;
     ObjectHide ObjectCalculator;
     GameObject GameObjectCalculator;
 
@@ -1405,17 +1405,17 @@ public class GameEngine : MonoBehaviour
             GameObject Canvas = GameObject.Find("Canvas");
             GameObjectCalculator.transform.SetParent(Canvas.transform);
             ObjectCalculator = GameObjectCalculator.GetComponent<ObjectHide>();
-            id = GameObject.Find("IdText").GetComponent<Text>();
-            id.text = string.Empty;
+            label = GameObject.Find("IdText").GetComponent<Text>();
+            label.text = string.Empty;
             foreach (int i in ObjectCalculator.idFind)
             {
-                id.text += i + "-";
+                label.text += i + "-";
                 GameObject.Find(i.ToString()).transform.FindChild("Label").GetComponent<Text>().color = Color.red;
                 GameObject.Find(i.ToString()).GetComponent<Toggle>().isOn = true;
             }
 
-            id = GameObject.Find("name").GetComponent<Text>();
-            id.text = GameObjectCalculator.name;
+            label = GameObject.Find("name").GetComponent<Text>();
+            label.text = GameObjectCalculator.name;
             GameObjectCalculator.GetComponent<Rigidbody2D>().isKinematic = true;
         }
         uiCalculator = GameObject.Find("UI");
@@ -1695,17 +1695,17 @@ public class GameEngine : MonoBehaviour
         if (isAvailable)
         {
             GameObject[] obj = GameObject.FindGameObjectsWithTag("ObjectFind");
-            foreach (GameObject oo in obj)
+            foreach (GameObject go in obj)
             {
-                ObjectHide ob2 = oo.GetComponent<ObjectHide>();
-                foreach (int i in ob2.idFind)
+                ObjectHide objectHide = go.GetComponent<ObjectHide>();
+                foreach (int i in objectHide.idFind)
                 {
                     for (int j = 0; j < 3; j++)
                     {
 
                         if (i == findWhat[j, 0])
                         {
-                            foreach (int id2 in ob2.idFind)
+                            foreach (int id2 in objectHide.idFind)
                             {
                                 // Adds id2 once: the scan stops at an existing copy or at the
                                 // first empty slot. Setting c to 50 ends the scan.
@@ -2727,12 +2727,10 @@ public class GameEngine : MonoBehaviour
 
         if (levelStart > 0)
         {
-            int gotoLevel = levelStart;
-
-            if (gotoLevel > -1)
+            if (levelStart > -1)
             {
                 loadLevel = true;
-                historyLevel = gotoLevel;
+                historyLevel = levelStart;
                 hasLevel = true;
             }
         }
