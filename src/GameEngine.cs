@@ -2930,7 +2930,7 @@ public class GameEngine : MonoBehaviour
         }
         else
         {
-            GameObject.Find("GameMusic").GetComponent<AudioSource>().Stop(); ;
+            GameObject.Find("GameMusic").GetComponent<AudioSource>().Stop();
             GameObject.Find("Music").GetComponent<Animator>().SetBool("Off", true);
             pm = 0;
         }
